@@ -21,15 +21,13 @@ public class CheckListScript : MonoBehaviour {
 		// either is absent, the next line or every Update fails.
 		hudCameraObj = GameObject.Find ("Hud Camera");
 		hudScript = (HudCameraScript)hudCameraObj.GetComponent ("HudCameraScript");
-		// The per-level colouring in setCheckList runs before the white reset below, so the reset
-		// overwrites the dimming it applies. Keep that order in mind when changing either block.
 		startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
-		setCheckList ();
 		startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
 		endingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
 		gasStation.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
 		sleepingPoint.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
 		repairShop.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
+		setCheckList ();
 	}
 	
 	// Update is called once per frame

@@ -113,7 +113,7 @@ public class MainMenuScript : MonoBehaviour {
 	public void removeAdsButton_OnClickListener_function(GameObject sender){
 		Debug.Log("Pressed");
 		if(PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag) == 0){
-		
+			InAppStore.purchase(GameConstants.string_Tag_For_InApp_Remove_Ads_Preference, StoreSuccessfullEventListener);
 		}
 	}
 	
@@ -138,8 +138,8 @@ public class MainMenuScript : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// This writes GameConstants.remove_Ads_Preference_Tag, which is a different key from
-	/// MoPubAds._RemoveAdPrefs used to gate ads above.
+	/// This writes GameConstants.remove_Ads_Preference_Tag, the same key as MoPubAds._RemoveAdPrefs
+	/// that gates the ads above.
 	/// </summary>
 	public void StoreSuccessfullEventListener(string sku_Id){
 		
