@@ -100,8 +100,7 @@ public class DialogButton : MonoBehaviour {
 				}
 			}
 			// Dragging off the button stops the re-scale, but releasing still clears the
-			// selection. A disabled button skips the animation yet still fires its event on
-			// release.
+			// selection. A disabled button skips the animation and fires no event.
 			if(Input.GetMouseButton(0) && selected && !disabled){
 				if (Physics.Raycast(ray, out hit, 100) && selected == hit.collider.transform ){
 					if(isTouchDown){
@@ -122,7 +121,7 @@ public class DialogButton : MonoBehaviour {
 				}
 				// The click fires only if the ray on release still hits the collider pressed
 				// first, so sliding off the button cancels the click.
-				if(Physics.Raycast(ray, out hit, 100) && TouchDown_Click_Event != null)
+				if(!disabled && Physics.Raycast(ray, out hit, 100) && TouchDown_Click_Event != null)
 				if (selected == hit.collider.transform)
 					TouchDown_Click_Event(transform.gameObject);
 				

@@ -15,6 +15,7 @@ public class DriveScript: MonoBehaviour
 	public float engineStart;
 	public Vector3 centerOfMass;
 	public Vector3 centerOfMass_Brake;
+	private Vector3 centerOfMass_Normal;
 
 	public float power, brake, steer;
 	public float busSpeed;
@@ -33,6 +34,7 @@ public class DriveScript: MonoBehaviour
 	void Start ()
 	{
 		Platform = (int) Application.platform;
+		centerOfMass_Normal = centerOfMass;
 
 		hudCameraObj = GameObject.Find ("Hud Camera");
 		if(hudCameraObj != null){
@@ -43,7 +45,7 @@ public class DriveScript: MonoBehaviour
 	void Update ()
 	{
 		// The center of mass is rewritten every frame from the field. A brake switches that field
-		// to centerOfMass_Brake, and it stays there afterwards.
+		// to centerOfMass_Brake until the brake is released.
 		gameObject.transform.gameObject.rigidbody.centerOfMass = centerOfMass;
 		Vector3 fwd = transform.TransformDirection (Vector3.up);
 				
@@ -114,15 +116,15 @@ public class DriveScript: MonoBehaviour
 			
 			centerOfMass=centerOfMass_Brake;
 
-				// The front wheels get half the brake torque. The motor torque of the front wheels
-				// is left at its last value while braking.
+				// The front wheels get half the brake torque, and their motor torque is cut.
 				GetCollider (0).brakeTorque = brake / 2;
 				GetCollider (1).brakeTorque = brake / 2;
 				GetCollider (2).brakeTorque = brake;
 				GetCollider (3).brakeTorque = brake;
-				GetCollider (2).motorTorque = 0;
-				GetCollider (3).motorTorque = 0;
+				GetCollider (0).motorTorque = 0;
+				GetCollider (1).motorTorque = 0;
 		} else {
+				centerOfMass = centerOfMass_Normal;
 				GetCollider (0).brakeTorque = 0;
 				GetCollider (1).brakeTorque = 0;
 				GetCollider (2).brakeTorque = 0;

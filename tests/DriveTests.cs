@@ -19,7 +19,7 @@ public class DriveTests : GameTest {
 		Run ("hold space", "frames 1");
 		Assert.Equal (100, drive.brake);
 		Assert.Equal (new [] { 50f, 50, 100, 100 }, Wheels (drive, w => w.brakeTorque));
-		Assert.Equal (new [] { 20f, 20, 0, 0 }, Wheels (drive, w => w.motorTorque));
+		Assert.Equal (new [] { 0f, 0, 0, 0 }, Wheels (drive, w => w.motorTorque));
 
 		Run ("rpm 90", "frames 1");
 		for (int i = 6; i < 10; i++)

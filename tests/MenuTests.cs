@@ -49,10 +49,15 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void PressReleasedOnAnotherButtonFiresNeither () {
-		Scenes.Menu ();
+		var menu = Scenes.Menu ();
 		Run ("down Play", "up MoreApps");
 		Assert.DoesNotContain ("LoadLevel", Log);
 		Assert.DoesNotContain ("OpenURL", Log);
+
+		// Nor does a disabled button.
+		menu.playButton.GetComponent<DialogButton> ().SetDisable (true);
+		Run ("click Play");
+		Assert.DoesNotContain ("LoadLevel", Log);
 	}
 
 	[Fact]
