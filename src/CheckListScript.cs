@@ -20,7 +20,7 @@ public class CheckListScript : MonoBehaviour {
 		// Start depends on an object named exactly "Hud Camera" that carries a HudCameraScript; if
 		// either is absent, the next line or every Update fails.
 		hudCameraObj = GameObject.Find ("Hud Camera");
-		hudScript = (HudCameraScript)hudCameraObj.GetComponent ("HudCameraScript");
+		hudScript = hudCameraObj.GetComponent<HudCameraScript> ();
 		startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
 		startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
 		endingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;

@@ -49,7 +49,7 @@ public class DialogButton : MonoBehaviour {
 	   // returns to the adjusted size.
 	   px = transform.localScale.x;
 	   py = transform.localScale.y;
-	   render=(SpriteRenderer)(gameObject.GetComponent<SpriteRenderer>().renderer);
+	   render=gameObject.GetComponent<SpriteRenderer>();
 	}
 	
 	public void SetActive(bool s){

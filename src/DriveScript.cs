@@ -38,7 +38,7 @@ public class DriveScript: MonoBehaviour
 
 		hudCameraObj = GameObject.Find ("Hud Camera");
 		if(hudCameraObj != null){
-		     hudScript=(HudCameraScript)hudCameraObj.GetComponent("HudCameraScript");
+		     hudScript=hudCameraObj.GetComponent<HudCameraScript>();
 		}
 	}
 
@@ -191,6 +191,6 @@ public class DriveScript: MonoBehaviour
 
 	WheelCollider GetCollider (int n)
 	{
-		return (WheelCollider) wheels [n].transform.gameObject.GetComponent ("WheelCollider");
+		return wheels [n].gameObject.GetComponent<WheelCollider> ();
 	}
 }

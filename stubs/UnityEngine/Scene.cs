@@ -110,7 +110,6 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T> () where T : Component { return components.OfType<T> ().FirstOrDefault (); }
-		public Component GetComponent (string type) { return components.FirstOrDefault (c => c.GetType ().Name == type); }
 		public IEnumerable<Component> GetComponents () { return components; }
 
 		public GameObject gameObject { get { return this; } }
