@@ -21,12 +21,11 @@ public class CheckListScript : MonoBehaviour {
 		// either is absent, the next line or every Update fails.
 		hudCameraObj = GameObject.Find ("Hud Camera");
 		hudScript = hudCameraObj.GetComponent<HudCameraScript> ();
-		startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
-		startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
-		endingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
-		gasStation.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
-		sleepingPoint.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
-		repairShop.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
+		startingPosition.renderer.material.color = Color.white;
+		endingPosition.renderer.material.color = Color.white;
+		gasStation.renderer.material.color = Color.white;
+		sleepingPoint.renderer.material.color = Color.white;
+		repairShop.renderer.material.color = Color.white;
 		setCheckList ();
 	}
 	

@@ -95,7 +95,7 @@ public class DialogButton : MonoBehaviour {
 					if(!disabled){
 						if(hasTexture)
 							render.sprite=texture2;
-						iTween.ScaleTo(gameObject.transform.gameObject, iTween.Hash("x", px-offsetX, "y", py-offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+						iTween.ScaleTo(gameObject, iTween.Hash("x", px-offsetX, "y", py-offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
 					}
 				}
 			}
@@ -106,16 +106,16 @@ public class DialogButton : MonoBehaviour {
 					if(isTouchDown){
 						if(hasTexture)
 							render.sprite=texture2;
-						iTween.ScaleTo(gameObject.transform.gameObject, iTween.Hash("x", px-offsetX, "y", py-offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+						iTween.ScaleTo(gameObject, iTween.Hash("x", px-offsetX, "y", py-offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
 					}else{
-						iTween.ScaleTo(gameObject.transform.gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+						iTween.ScaleTo(gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
 					}
 				}
 			}else if(Input.GetMouseButtonUp(0) && selected){
 				if(isTouchDown){
 					isTouchDown=false;
 					if(!disabled)
-						iTween.ScaleTo(gameObject.transform.gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+						iTween.ScaleTo(gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
 					if(hasTexture)
 						render.sprite=texture1;
 				}
@@ -123,7 +123,7 @@ public class DialogButton : MonoBehaviour {
 				// first, so sliding off the button cancels the click.
 				if(!disabled && Physics.Raycast(ray, out hit, 100) && TouchDown_Click_Event != null)
 				if (selected == hit.collider.transform)
-					TouchDown_Click_Event(transform.gameObject);
+					TouchDown_Click_Event(gameObject);
 				
 				selected=null;
 			}

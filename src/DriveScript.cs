@@ -46,7 +46,7 @@ public class DriveScript: MonoBehaviour
 	{
 		// The center of mass is rewritten every frame from the field. A brake switches that field
 		// to centerOfMass_Brake until the brake is released.
-		gameObject.transform.gameObject.rigidbody.centerOfMass = centerOfMass;
+		rigidbody.centerOfMass = centerOfMass;
 		Vector3 fwd = transform.TransformDirection (Vector3.up);
 				
 		Vector3 down = transform.TransformDirection (Vector3.down);
@@ -173,13 +173,13 @@ public class DriveScript: MonoBehaviour
 	}
 	void OnTriggerEnter(Collider c){
 		
-		if(c.collider.tag == "UnderPass"){
+		if(c.tag == "UnderPass"){
 		}
 	}
 	
 	void OnTriggerExit(Collider c){
 		
-		if(c.collider.tag == "UnderPass"){
+		if(c.tag == "UnderPass"){
 			Debug.Log("UnderPass OnTriggerExit");
 		}
 	}

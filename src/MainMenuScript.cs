@@ -87,11 +87,11 @@ public class MainMenuScript : MonoBehaviour {
 	}
 	
 	void buttonFunctions(RaycastHit mhit){
-		if(mhit.collider.gameObject == exitDialogYesButton.gameObject){
+		if(mhit.collider.gameObject == exitDialogYesButton){
 			Debug.Log ("Yes");
 			Application.Quit();
 		}
-		if (mhit.collider.gameObject == exitDialogNoButton.gameObject) {
+		if (mhit.collider.gameObject == exitDialogNoButton) {
 			// The Canvas children reappear one second after the dialog starts its one-second slide
 			// away. The first child reappears only while ads are still enabled.
 			StartCoroutine(delay(1f));

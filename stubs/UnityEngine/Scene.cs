@@ -112,7 +112,6 @@ namespace UnityEngine {
 		public T GetComponent<T> () where T : Component { return components.OfType<T> ().FirstOrDefault (); }
 		public IEnumerable<Component> GetComponents () { return components; }
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return GetComponent<Transform> (); } }
 		public Renderer renderer { get { return GetComponent<Renderer> (); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
@@ -134,7 +133,6 @@ namespace UnityEngine {
 		public string tag { get { return gameObject.tag; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public Collider collider { get { return gameObject.GetComponent<Collider> (); } }
 	}
 
 	public class MonoBehaviour : Component {
