@@ -83,8 +83,6 @@ public class DialogButton : MonoBehaviour {
 		if(isActive){
 			Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
-			// mPos flips y into GUI coordinates, but nothing below reads it.
-			Vector2 mPos=new Vector2(Input.mousePosition.x,Screen.height - Input.mousePosition.y);
 			
 			if(Input.GetMouseButtonDown(0)){
 				// The ray only reaches 100 units. Buttons farther from the camera never register a

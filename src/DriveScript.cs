@@ -28,12 +28,12 @@ public class DriveScript: MonoBehaviour
 	private GameObject hudCameraObj;
 	private HudCameraScript hudScript;
 
-	private int Platform;
+	private RuntimePlatform Platform;
 	private GameObject gameplay;
 
 	void Start ()
 	{
-		Platform = (int) Application.platform;
+		Platform = Application.platform;
 		centerOfMass_Normal = centerOfMass;
 
 		hudCameraObj = GameObject.Find ("Hud Camera");
@@ -47,7 +47,6 @@ public class DriveScript: MonoBehaviour
 		// The center of mass is rewritten every frame from the field. A brake switches that field
 		// to centerOfMass_Brake until the brake is released.
 		rigidbody.centerOfMass = centerOfMass;
-		Vector3 fwd = transform.TransformDirection (Vector3.up);
 				
 		Vector3 down = transform.TransformDirection (Vector3.down);
 		// Casts 20 units straight down to detect which stop the vehicle is standing on. A hit on
@@ -91,9 +90,9 @@ public class DriveScript: MonoBehaviour
 		power = accelerator * enginePower * engineStart;
 		
 		
-		// Platform values 0 and 7 are read from Application.platform as an int. On those, keyboard
-		// axes replace the touch accelerator and engineStart is ignored.
-		if (Platform == 0 || Platform == 7) {
+		// In the editor, on OS X or Windows, keyboard axes replace the touch accelerator and
+		// engineStart is ignored.
+		if (Platform == RuntimePlatform.OSXEditor || Platform == RuntimePlatform.WindowsEditor) {
 				power = Input.GetAxis ("Vertical") * enginePower;
 				steer = Input.GetAxis ("Horizontal") * maxSteer;
 				

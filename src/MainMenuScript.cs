@@ -59,7 +59,7 @@ public class MainMenuScript : MonoBehaviour {
 		// Polled every frame, so the remove-ads object is hidden as soon as the preference flips
 		// to 1 during play.
 		if (PlayerPrefs.GetInt(MoPubAds._RemoveAdPrefs) == 1) {
-			if (Removeads.activeSelf == true) {
+			if (Removeads.activeSelf) {
 				Removeads.SetActive (false);
 			}
 		}

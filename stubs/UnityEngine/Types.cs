@@ -10,7 +10,6 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 down { get { return new Vector3 (0, -1, 0); } }
 		public float this [int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
 		public Vector3 normalized { get { float l = (float) Math.Sqrt (x * x + y * y + z * z); return l == 0 ? this : this * (1 / l); } }
@@ -18,11 +17,6 @@ namespace UnityEngine {
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator * (Vector3 a, float f) { return new Vector3 (a.x * f, a.y * f, a.z * f); }
 		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "({0}, {1}, {2})", x, y, z); }
-	}
-
-	public struct Vector2 {
-		public float x, y;
-		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 	}
 
 	// Held as its Euler angles in degrees; turns a vector about z, then x, then y, as Unity does.
@@ -58,7 +52,7 @@ namespace UnityEngine {
 
 	public enum KeyCode { Escape }
 	public enum ScreenOrientation { LandscapeLeft }
-	public enum RuntimePlatform { WindowsEditor = 7 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7 }
 
 	public class WaitForSeconds {
 		internal float seconds;
