@@ -156,8 +156,8 @@ public class DialogButton : MonoBehaviour {
 
 		if(MultiresPosition)	
 		{
-		var _msr=transform.localPosition.x*DefaultScreenHeight/DefaultScreenWidth*screenWidth/screenHeight;
-		transform.localPosition=new Vector3( _msr,transform.localPosition.y,transform.localPosition.z);
+		var _position_X=transform.localPosition.x*DefaultScreenHeight/DefaultScreenWidth*screenWidth/screenHeight;
+		transform.localPosition=new Vector3( _position_X,transform.localPosition.y,transform.localPosition.z);
 		}
 	}
 
